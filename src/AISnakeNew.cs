@@ -1,0 +1,109 @@
+using UnityEngine;
+
+public class AISnakeNew : SnakeBaseNew
+{
+    public AIWalldetector wallDetecotr;
+    private int dirIndex;
+ private float maxCheckDirDelay = 4f;
+
+
+    /// <summary>
+    /// Order is counter-clockwise, so index -1 and +1 are always the two 90-degree turns from the
+    /// current heading, never straight ahead or reversing.
+    /// </summary>
+    private Vector2[] directions = new Vector2[]
+    {
+        Vector2.right,
+        Vector2.up,
+        Vector2.left,
+        Vector2.down
+    };
+
+    private GameObject nearestBonus;
+    private bool isJustMoved;
+
+ 
+    public void InitAI(string newName)
+    {
+        dir = directions[Random.Range(0,4)];
+    }
+
+    protected override void	InitStartSnake ()
+    {
+        base.InitStartSnake();
+		head.GetComponent<HeadCollisionController> ().nameTF.text = "GUEST"+Random.Range (34332, 76643);
+		// A random repeat rate below 4 seconds staggers AI snakes so they don't all re-steer on
+		// the same frame.
+		InvokeRepeating ("SlowUpdate", 0f, Random.value * maxCheckDirDelay);
+
+	}
+
+    private void SlowUpdate()
+    {
+        nearestBonus = GameController.instance.GetNearestBonus(head.position);
+        if (nearestBonus == null) return;
+        // Wraps around the array: dirIndex 0 (right) gives 3 (down) and 1 (up).
+        var l_clockDir = dirIndex - 1;
+        var r_clockDir = dirIndex + 1;
+
+        if(l_clockDir > directions.Length - 1)
+        {
+            l_clockDir = 0;
+        }
+        if(l_clockDir < 0)
+        {
+            l_clockDir = directions.Length - 1;
+        }
+        Vector3 clockDir = directions[l_clockDir];
+
+        if (r_clockDir > directions.Length - 1)
+        {
+            r_clockDir = 0;
+        }
+        if (r_clockDir < 0)
+        {
+            r_clockDir = directions.Length - 1;
+        }
+        Vector3 antiClockDir = directions[r_clockDir];
+
+        Vector3 nearDir = (nearestBonus.transform.position - head.position).normalized;
+
+        // Picks the turn whose unit vector lies closer to the unit direction toward the food.
+        if (Vector3.Distance(head.position + clockDir, head.position + nearDir) < 
+            Vector3.Distance(head.position + antiClockDir, head.position + nearDir))
+        {
+            dir = clockDir;
+            dirIndex = l_clockDir;
+        }
+        else
+        {
+            dirIndex = r_clockDir;
+            dir = antiClockDir;
+        }
+
+        isJustMoved = true;
+
+    }
+    protected override void Move()
+    {
+        base.Move();
+        wallDetecotr.transform.position = head.position;
+        isJustMoved = true;
+
+    }
+
+
+    void Update()
+    {
+        if (isJustMoved)
+        {
+            isJustMoved = false;
+            // Checked once after each move or steer; something ahead makes the snake reverse.
+            if(wallDetecotr.CheckDirection(dir))
+            {
+                dir = -dir;
+            }
+        }
+
+    }
+}
