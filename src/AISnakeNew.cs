@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class AISnakeNew : SnakeBaseNew
+public class AISnakeNew : SnakeBase
 {
     public AIWalldetector wallDetecotr;
     private int dirIndex;
@@ -25,7 +25,8 @@ public class AISnakeNew : SnakeBaseNew
  
     public void InitAI(string newName)
     {
-        dir = directions[Random.Range(0,4)];
+        dirIndex = Random.Range(0,4);
+        dir = directions[dirIndex];
     }
 
     protected override void	InitStartSnake ()

@@ -10,9 +10,9 @@ public class CameraFolower : MonoBehaviour {
     {
         // Waits until the player's head exists. The offset is taken from the positions at that
         // moment, so the camera keeps that initial spacing.
-        if (!PlayerSnakeNew.instance.head) return;
+        if (!SnakeController.instance.head) return;
         isInited = true;
-        target = PlayerSnakeNew.instance.head.transform;
+        target = SnakeController.instance.head.transform;
         offset = (target.position - transform.position);
     }
 

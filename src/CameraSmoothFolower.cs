@@ -6,7 +6,7 @@ public class CameraSmoothFolower : MonoBehaviour
     public Vector3 offset;
     public Transform target;
     public Transform debugPoint;
-    public PlayerSnakeNew snake;
+    public SnakeController snake;
 
     public float speed = 1f;
 
