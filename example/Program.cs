@@ -42,14 +42,12 @@ public static class Scenes {
 		return go;
 	}
 
-	static Collider2D Box(string name, bool isTrigger, Transform parent = null) {
-		var box = Make(name, parent).AddComponent<Collider2D>();
-		box.isTrigger = isTrigger;
-		return box;
+	static Collider2D Box(string name, Transform parent = null) {
+		return Make(name, parent).AddComponent<Collider2D>();
 	}
 
 	static T Snake<T>(string name, GameObject trailPrefab) where T : SnakeBase {
-		var head = Box("Head", true, Make(name).transform).gameObject;
+		var head = Box("Head", Make(name).transform).gameObject;
 		head.AddComponent<HeadCollisionController>();
 		var snake = head.AddComponent<T>();
 		snake.trailPrefab = trailPrefab;
@@ -57,9 +55,10 @@ public static class Scenes {
 	}
 
 	static void BuildGame() {
-		var trail = Box("Trail", false).gameObject;
+		var trail = Box("Trail").gameObject;
 		trail.AddComponent<SnakeTrail>();
-		var food = Box("Food", true);
+		var food = Box("Food");
+		food.isTrigger = true;
 		food.gameObject.AddComponent<Food>().collider = food;
 		var smoothHead = Make("SmoothHead");
 		Make("Sprite", smoothHead.transform).AddComponent<SnakeSmooth>().target = smoothHead.transform;
@@ -75,7 +74,7 @@ public static class Scenes {
 		game.foodPrefab = food.gameObject;
 		game.aiSnakePrefab = ai.transform.parent.gameObject;
 		for (int i = 0, f = game.fieldSize; i < 4; i++) {
-			var wall = Box("Wall", false);
+			var wall = Box("Wall");
 			wall.transform.position = i < 2 ? new Vector3(f * (2 * i - 1), 0, 0) : new Vector3(0, f * (2 * i - 5), 0);
 			wall.size = i < 2 ? new Vector2(1, 2 * f + 1) : new Vector2(2 * f + 1, 1);
 		}
