@@ -49,10 +49,12 @@ public class GameTests {
 
 	[Fact]
 	public void PlaySpawnsFoodAndAISnakesAndStepsThePlayerEveryStepTime() {
-		(game.foodCount, game.aiSnakeCount) = (5, 2);
+		(game.foodCount, game.aiSnakeCount) = (100, 2);
 		Press("OnShowGamePlay");
 		var ais = Engine.objects.Where(g => g.GetComponent<AISnakeNew>()).ToList();
-		Assert.Equal((ScreenBase.ScreenType.GAME_PLAY, 5, 2), (ui.curScreen, game.bonuses.Count, ais.Count));
+		Assert.Equal((ScreenBase.ScreenType.GAME_PLAY, 100, 2), (ui.curScreen, game.bonuses.Count, ais.Count));
+		Assert.All(game.bonuses.Select(g => g.transform.position),
+			p => Assert.True(Math.Abs(p.x) < game.fieldSize && Math.Abs(p.y) < game.fieldSize && p.x % 1 == 0 && p.y % 1 == 0));
 		ais.ForEach(g => g.transform.parent.gameObject.SetActive(false));
 		Scenes.Play(0.92f);
 		Assert.Equal(7, player.transform.position.x);
@@ -60,6 +62,7 @@ public class GameTests {
 
 	[Fact]
 	public void ArrowKeysSteerTheSmoothHeadGlidesAheadAndTheArrowPointsAtFood() {
+		game.SpawnFood(new Vector3(-8, 0, 0));
 		game.SpawnFood(new Vector3(1, 5, 0));
 		Press("OnShowGamePlay");
 		Assert.Equal(90, ui.gameplayUI.arrow.rotation.eulerAngles.z, 3);
@@ -87,21 +90,28 @@ public class GameTests {
 
 	[Fact]
 	public void AISnakeIsAGuestTurnsAQuarterTowardFoodAndReversesAtAWall() {
-		game.aiSnakeCount = 1;
+		game.aiSnakeCount = 2;
 		Press("OnShowGamePlay");
-		var ai = Find<AISnakeNew>();
-		ai.transform.position = new Vector3(5, 5, 0);
+		var ais = Engine.objects.Select(g => g.GetComponent<AISnakeNew>()).Where(c => c).ToList();
+		var ai = ais[0];
+		(ai.transform.position, ais[1].transform.position) = (new Vector3(5, 5, 0), new Vector3(-5, -5, 0));
+		do ai.InitAI("GUEST"); while (ai.dir.x != 0);
 		Engine.Frame(Scenes.frame);
-		ai.CancelInvoke();
+		ais.ForEach(a => a.CancelInvoke());
+		Assert.Equal((2, 2), (ai.trail.Count, ais[1].trail.Count));
 		Assert.Matches("^GUEST[0-9]{5}$", ai.GetComponent<HeadCollisionController>().nameTF.text);
 		Vector3 dir = ai.dir, turn = new Vector3(-dir.y, dir.x, 0);
 		game.SpawnFood(ai.transform.position + turn * 5 + dir);
 		ai.gameObject.SendMessage("SlowUpdate");
+		Engine.Frame(Scenes.frame);
 		Assert.Equal(turn, ai.dir);
 		ai.transform.position = turn * (game.fieldSize - 3);
 		ai.gameObject.SendMessage("Move");
 		Engine.Frame(Scenes.frame);
 		Assert.Equal(-turn, ai.dir);
+		ai.gameObject.SendMessage("Move");
+		Engine.Frame(Scenes.frame);
+		Assert.True(ai);
 	}
 
 	[Fact]
