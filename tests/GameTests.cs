@@ -94,7 +94,8 @@ public class GameTests {
 		Press("OnShowGamePlay");
 		var ais = Engine.objects.Select(g => g.GetComponent<AISnakeNew>()).Where(c => c).ToList();
 		var ai = ais[0];
-		(ai.transform.position, ais[1].transform.position) = (new Vector3(5, 5, 0), new Vector3(-5, -5, 0));
+		ai.transform.position = ai.wallDetecotr.transform.position = new Vector3(5, 5, 0);
+		ais[1].transform.position = new Vector3(-5, -5, 0);
 		do ai.InitAI("GUEST"); while (ai.dir.x != 0);
 		Engine.Frame(Scenes.frame);
 		ais.ForEach(a => a.CancelInvoke());
