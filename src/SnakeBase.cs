@@ -29,9 +29,9 @@ public class SnakeBase : MonoBehaviour {
 		}
 	}
 
-	// The new tail part stays put on the next move. Food can be met before Start.
+	// The new tail part stays put on the next move.
 	public void AddTrail() {
-		AddTrail(trail.Count > 0 ? trail[trail.Count - 1].position : transform.position);
+		AddTrail(trail.Count > 0 ? trail[trail.Count - 1].position : head.position);
 	}
 
 	void AddTrail(Vector3 pos) {
