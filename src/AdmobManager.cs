@@ -70,9 +70,10 @@ public class AdmobManager : MonoBehaviour
 		  Invoke ("Show", 0.1f);
 		}
 		LoadInterstital(); 
-		if (showFullScreenBunnerOnStart)
+		if (showFullScreenBunnerOnStart && interstitial != null)
 		{
-		// Subscribes after LoadInterstital has just created the interstitial it listens to.
+		// Subscribes after LoadInterstital has just created the interstitial it listens to; a
+		// premium user gets none.
 		interstitial.OnAdLoaded += HandleInterstitialOnStartLoaded;
 		}
 	}
@@ -163,6 +164,9 @@ public class AdmobManager : MonoBehaviour
 
 	void RequestInterstitial ()
 	{
+		if (interstitial != null) {
+			interstitial.Destroy();
+		}
 		interstitial = new InterstitialAd (fullScreenBunnerAndroid);
 		interstitial.LoadAd (CreateAdRequest ());
 	}

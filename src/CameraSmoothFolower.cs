@@ -19,8 +19,7 @@ public class CameraSmoothFolower : MonoBehaviour
         tPos = tPos + dir * 3f;
 
             debugPoint.position = tPos;
-            // Closes a deltaTime-dependent share of the gap. At 60 fps the divisor is about 8.3,
-            // so the camera moves about 12% per frame.
-            transform.position = transform.position + (tPos - transform.position) / (Time.deltaTime/0.002f);
+            // Closes the same share of the gap per second at any frame rate: 12% per frame at 60 fps.
+            transform.position = transform.position + (tPos - transform.position) * (1f - Mathf.Exp(-Time.deltaTime/0.1304f));
     }
 }

@@ -39,9 +39,7 @@ public class SnakeController : SnakeBase {
             "x", this.transform.position.x + dir.x * 0.3f,
             "y", this.transform.position.y + dir.y * 0.3f,
             "time", stepTime,
-            "easetype", iTween.EaseType.linear,
-            "oncompletetarget", this.gameObject,
-            "oncomplete", "Move"            
+            "easetype", iTween.EaseType.linear
         ));
 
         GameObject bonus = GameController.instance.GetNearestBonus(transform.position);

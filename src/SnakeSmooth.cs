@@ -11,7 +11,7 @@ public class SnakeSmooth : MonoBehaviour {
 		
 	// Update is called once per frame
 	void Update () {
-		// Each frame closes 0.005/deltaTime of the gap, e.g. half of it at 0.01 s per frame.
-		transform.position = transform.position + (target.position - transform.position) / (Time.deltaTime/0.005f);     	
+		// Closes the same share of the gap per second at any frame rate: 30% per frame at 60 fps.
+		transform.position = transform.position + (target.position - transform.position) * (1f - Mathf.Exp(-Time.deltaTime/0.0467f));     	
 	}
 }

@@ -31,6 +31,7 @@ public class InterstitialAd(string adUnitId) {
 	bool loaded;
 	public event EventHandler<EventArgs> OnAdLoaded;
 	public bool IsLoaded() => loaded;
+	public void Destroy() => loaded = false;
 
 	public void LoadAd(AdRequest request) {
 		loaded = true;

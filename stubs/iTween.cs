@@ -1,6 +1,5 @@
 // A small working replacement for the iTween plugin: linear tweens of position or scale over the
-// time given, then the oncomplete message on the frame after the end; a new tween of the same kind
-// on an object replaces the old one.
+// time given; a new tween of the same kind on an object replaces the old one.
 using System;
 using System.Collections;
 using System.Linq;
@@ -9,11 +8,9 @@ using UnityEngine;
 public class iTween : MonoBehaviour {
 	public enum EaseType { linear }
 
-	bool scale, running, done;
+	bool scale, running;
 	Vector3 from, to;
 	float time, end;
-	GameObject target;
-	string oncomplete;
 
 	public static Hashtable Hash(params object[] args) {
 		var hash = new Hashtable();
@@ -24,27 +21,20 @@ public class iTween : MonoBehaviour {
 	public static void MoveTo(GameObject go, Vector3 position, float time) => Tween(go, false, position, time);
 
 	public static void MoveTo(GameObject go, Hashtable args) =>
-		Tween(go, false, new((float)args["x"], (float)args["y"], go.transform.position.z), (float)args["time"],
-			args["oncompletetarget"] as GameObject, args["oncomplete"] as string);
+		Tween(go, false, new((float)args["x"], (float)args["y"], go.transform.position.z), (float)args["time"]);
 
 	public static void ScaleTo(GameObject go, Vector3 scale, float time) => Tween(go, true, scale, time);
 
-	static void Tween(GameObject go, bool scale, Vector3 to, float time, GameObject target = null, string oncomplete = null) {
+	static void Tween(GameObject go, bool scale, Vector3 to, float time) {
 		var tween = go.components.OfType<iTween>().FirstOrDefault(t => t.scale == scale) ?? go.AddComponent<iTween>();
 		(tween.scale, tween.from, tween.to) = (scale, scale ? go.transform.localScale : go.transform.position, to);
-		(tween.time, tween.end, tween.target, tween.oncomplete) = (time, Time.time + time, target, oncomplete);
-		(tween.running, tween.done) = (true, false);
+		(tween.time, tween.end, tween.running) = (time, Time.time + time, true);
 	}
 
 	void Update() {
 		if (!running) return;
-		if (done) {
-			running = false;
-			if (target) target.SendMessage(oncomplete);
-			return;
-		}
 		var v = from + (to - from) * Math.Min(1, 1 - (end - Time.time) / time);
 		if (scale) transform.localScale = v; else transform.position = v;
-		done = Time.time >= end;
+		running = Time.time < end;
 	}
 }

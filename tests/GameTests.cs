@@ -150,6 +150,8 @@ public class GameTests {
 		Assert.Equal(new Vector3(1, 0, -10), Find<CameraFolower>().transform.position);
 		Assert.Equal(new Vector3(4, 0, -10), smooth.debugPoint.position);
 		Assert.Equal(x + (4 - x) * 0.12f, smooth.transform.position.x, 4);
+		Engine.Frame(0.001f);
+		Assert.InRange(smooth.transform.position.x, x, 4);
 	}
 
 	[Fact]
@@ -170,6 +172,11 @@ public class GameTests {
 		ads.Hide();
 		Scenes.Play(10);
 		Assert.DoesNotContain("[ad]", Output(ads.Show) + interstitial());
+		AdmobManager.instance = null;
+		var premium = new GameObject("Ads").AddComponent<AdmobManager>();
+		premium.showFullScreenBunnerOnStart = true;
+		premium.Init();
+		Assert.True(premium.isPremium);
 	}
 
 	[Fact]
@@ -197,8 +204,10 @@ public class GameTests {
 		(smooth.target, target.position) = (target, new Vector3(0, 2, 0));
 		var angle = new GameObject("Angle").AddComponent<CalculateAngle>();
 		(angle.p1, angle.p2) = (smooth.transform, target);
-		Assert.Equal("90", Output(() => Engine.Frame(0.01f)).Trim());
+		Assert.Equal("90", Output(() => Engine.Frame(Scenes.frame)).Trim());
 		Assert.Null(smooth.transform.parent);
-		Assert.Equal(new Vector3(0, 1, 0), smooth.transform.position);
+		Assert.Equal(0.6f, smooth.transform.position.y, 3);
+		Engine.Frame(0.001f);
+		Assert.InRange(smooth.transform.position.y, 0.6f, 2);
 	}
 }
