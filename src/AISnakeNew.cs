@@ -25,7 +25,7 @@ public class AISnakeNew : SnakeBase
  
     public void InitAI(string newName)
     {
-        dirIndex = Random.Range(0,4);
+        dirIndex = Random.Range(0, directions.Length);
         dir = directions[dirIndex];
     }
 
@@ -44,28 +44,28 @@ public class AISnakeNew : SnakeBase
         nearestBonus = GameController.instance.GetNearestBonus(head.position);
         if (nearestBonus == null) return;
         // Wraps around the array: dirIndex 0 (right) gives 3 (down) and 1 (up).
-        var l_clockDir = dirIndex - 1;
-        var r_clockDir = dirIndex + 1;
+        var clockIndex = dirIndex - 1;
+        var antiClockIndex = dirIndex + 1;
 
-        if(l_clockDir > directions.Length - 1)
+        if(clockIndex > directions.Length - 1)
         {
-            l_clockDir = 0;
+            clockIndex = 0;
         }
-        if(l_clockDir < 0)
+        if(clockIndex < 0)
         {
-            l_clockDir = directions.Length - 1;
+            clockIndex = directions.Length - 1;
         }
-        Vector3 clockDir = directions[l_clockDir];
+        Vector3 clockDir = directions[clockIndex];
 
-        if (r_clockDir > directions.Length - 1)
+        if (antiClockIndex > directions.Length - 1)
         {
-            r_clockDir = 0;
+            antiClockIndex = 0;
         }
-        if (r_clockDir < 0)
+        if (antiClockIndex < 0)
         {
-            r_clockDir = directions.Length - 1;
+            antiClockIndex = directions.Length - 1;
         }
-        Vector3 antiClockDir = directions[r_clockDir];
+        Vector3 antiClockDir = directions[antiClockIndex];
 
         Vector3 nearDir = (nearestBonus.transform.position - head.position).normalized;
 
@@ -74,11 +74,11 @@ public class AISnakeNew : SnakeBase
             Vector3.Distance(head.position + antiClockDir, head.position + nearDir))
         {
             dir = clockDir;
-            dirIndex = l_clockDir;
+            dirIndex = clockIndex;
         }
         else
         {
-            dirIndex = r_clockDir;
+            dirIndex = antiClockIndex;
             dir = antiClockDir;
         }
 
