@@ -18,9 +18,8 @@ public class AudioSingleton : MonoBehaviour {
 			return;
 		}
 		instance = this;
-		audioPlayer = gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
+		audioPlayer = gameObject.AddComponent<AudioSource>();
 
-		sounds = new AudioClip[1];
 		// Index 0 in play is menuClick, and any other index is out of range.
 		sounds =  new AudioClip[] {menuClick};
 

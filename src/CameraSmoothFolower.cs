@@ -14,9 +14,8 @@ public class CameraSmoothFolower : MonoBehaviour
     void Update()
     {
         var tPos = target.position + offset;
-        var dir = snake.dir;
         // Aims 3 units ahead along the snake's heading.
-        tPos = tPos + dir * 3f;
+        tPos = tPos + snake.dir * 3f;
 
             debugPoint.position = tPos;
             // Closes the same share of the gap per second at any frame rate: 12% per frame at 60 fps.

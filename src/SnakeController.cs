@@ -26,7 +26,7 @@ public class SnakeController : SnakeBase {
         
         stepTime = 0.15f;
 
-        smoothHead = Instantiate(headSmoothPrefab, transform.position, transform.rotation) as GameObject;
+        smoothHead = Instantiate(headSmoothPrefab, transform.position, transform.rotation);
         smoothHead.transform.SetParent(transform.parent);
         Move();
         InvokeRepeating("Move", stepTime, stepTime);
@@ -46,7 +46,7 @@ public class SnakeController : SnakeBase {
         // GetNearestBonus can return null when no bonus exists, and the arrow then keeps its last
         // direction.
         if (bonus != null) {                    
-            SnakeUIController.instance.gameplayUI.UpdateArraw(GameController.instance.GetNearestBonus(transform.position).transform.position - transform.position);
+            SnakeUIController.instance.gameplayUI.UpdateArraw(bonus.transform.position - transform.position);
         }
     }   
 
